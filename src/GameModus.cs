@@ -40,7 +40,7 @@ public class GameModus : MonoBehaviour {
 			Instantiate(collectedSprite,other.transform.position,transform.rotation);
 			collected++;
 			Destroy(other.gameObject);
-			GetComponent<HighscoreM2>().raiseCollectables();
+			if(GetComponent<HighscoreM2>() != null) GetComponent<HighscoreM2>().raiseCollectables();
 		}
 	}
 

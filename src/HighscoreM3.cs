@@ -107,7 +107,7 @@ public class HighscoreM3 : MonoBehaviour {
 
 			// Tell User how to Interact with Game
 			if(PlayerPrefs.GetInt("gameCounter") == 50){
-				GetComponent<AdCycle>().activateHelpTaptastic();
+				GetComponent<AdCycle>().activateHelpNorvarel();
 				restarting = true;
 			}
 		}

@@ -110,7 +110,7 @@ public class HighscoreStealth : MonoBehaviour {
 		
 			// Tell User how to Interact with Game
 			if(PlayerPrefs.GetInt("gameCounter") == 50){
-				GetComponent<AdCycle>().activateHelpTaptastic();
+				GetComponent<AdCycle>().activateHelpNorvarel();
 				restarting = true;
 			}
 		}

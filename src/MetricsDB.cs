@@ -17,6 +17,7 @@ public class MetricsDB : MonoBehaviour {
 	[SerializeField]
 	private bool menu;
 
+	[SerializeField]
 	private string highscore_url = "http://www.metrics-server.example/supporting_files/ChasedSaveData.php";
 
 	private string key = "YOUR_METRICS_KEY";

@@ -1,0 +1,66 @@
+// Stand-in for the Unity engine's immediate-mode GUI: each call is recorded for the host to print
+// (kind, rect, text or texture name), and a button returns true in the frame where the host's
+// pending click names its text or texture.
+namespace UnityEngine
+{
+	public static class GUI
+	{
+		public static readonly GUISkin skin = new GUISkin ();
+
+		public static void Box (Rect position, string text, GUIStyle style = null)
+		{
+			record ("Box", position, text);
+		}
+
+		public static void Label (Rect position, string text)
+		{
+			record ("Label", position, text);
+		}
+
+		public static void Label (Rect position, Texture image)
+		{
+			record ("Label", position, image?.name);
+		}
+
+		public static bool Button (Rect position, string text, GUIStyle style = null)
+		{
+			record ("Button", position, text);
+			if (EngineHost.pendingClick != text)
+				return false;
+			EngineHost.pendingClick = null;
+			return true;
+		}
+
+		public static bool Button (Rect position, Texture image, GUIStyle style = null)
+		{
+			return Button (position, image?.name, style);
+		}
+
+		static void record (string kind, Rect position, string text)
+		{
+			EngineHost.guiCalls.Add (kind + " " + position + " " + text?.Replace ("\n", "\\n"));
+		}
+	}
+
+	public class GUISkin
+	{
+		public GUIStyle label = new GUIStyle ();
+		public GUIStyle button = new GUIStyle ();
+		public GUIStyle box = new GUIStyle ();
+		public GUIStyle textField = new GUIStyle ();
+	}
+
+	public class GUIStyle
+	{
+		public int fontSize;
+		public TextAnchor alignment;
+		public Font font;
+		public GUIStyleState normal = new GUIStyleState ();
+	}
+
+	public class GUIStyleState
+	{
+		public Color textColor;
+		public Texture2D background;
+	}
+}
