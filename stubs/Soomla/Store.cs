@@ -63,15 +63,11 @@ namespace Soomla.Store
 
 	public static class SoomlaStore
 	{
-		static IStoreAssets registered;
-
 		/// <summary>
-		/// Registers the assets once; false when a pack credits no known currency.
+		/// False when a pack credits no known currency.
 		/// </summary>
 		public static bool Initialize (IStoreAssets storeAssets)
 		{
-			if (registered != null)
-				return true;
 			VirtualCurrency[] currencies = storeAssets.GetCurrencies ();
 			foreach (VirtualCurrencyPack pack in storeAssets.GetCurrencyPacks ()) {
 				VirtualCurrency currency = currencies.FirstOrDefault (c => c.itemId == pack.currencyItemId);
@@ -81,7 +77,6 @@ namespace Soomla.Store
 				}
 				Debug.Log ("Store: market item " + pack.purchaseType.productId + " (" + pack.purchaseType.price + ") gives " + pack.currencyAmount + " " + currency.name);
 			}
-			registered = storeAssets;
 			return true;
 		}
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's immediate-mode GUI: each call is recorded for the host to print
-// (kind, rect, text or texture name), and a button returns true in the frame where the host's
-// pending click names its text or texture.
+// (kind, rect, text or texture name, line breaks as \n), and a button returns true in the frame where
+// the host's pending click names its text, as recorded, or its texture.
 namespace UnityEngine
 {
 	public static class GUI
@@ -24,8 +24,8 @@ namespace UnityEngine
 
 		public static bool Button (Rect position, string text, GUIStyle style = null)
 		{
-			record ("Button", position, text);
-			if (EngineHost.pendingClick != text)
+			string shown = record ("Button", position, text);
+			if (shown == null || shown != EngineHost.pendingClick)
 				return false;
 			EngineHost.pendingClick = null;
 			return true;
@@ -36,9 +36,11 @@ namespace UnityEngine
 			return Button (position, image?.name, style);
 		}
 
-		static void record (string kind, Rect position, string text)
+		static string record (string kind, Rect position, string text)
 		{
-			EngineHost.guiCalls.Add (kind + " " + position + " " + text?.Replace ("\n", "\\n"));
+			string shown = text?.Replace ("\n", "\\n");
+			EngineHost.guiCalls.Add (kind + " " + position + " " + shown);
+			return shown;
 		}
 	}
 
