@@ -49,7 +49,7 @@ public static class Scenes
 		EnemySpawner spawner = background (cam, enemy (stealth));
 		spawner.indikatorObject = effect ("Indicator", 1, false);
 		spawner.indikatorObject.AddComponent<Rotor> ();
-		spawner.collectObject = body (EngineHost.Prefab ("Collectable"), 0.3f);
+		spawner.collectObject = trigger (sprite (EngineHost.Prefab ("Collectable")), 0.3f);
 		spawner.m2 = modus;
 
 		GameObject player = new GameObject ("Player") { tag = "PlayerObject" };
@@ -75,7 +75,7 @@ public static class Scenes
 		foreach (string name in new[] { "againIcon", "menuIcon", "coinIcon", "missionIcon" })
 			set (score, name, texture (name));
 		set (score, "coinGainedInterface", coinGained);
-		set (score, "playerDeadSprite", body (EngineHost.Prefab ("DeadPlayer"), 0));
+		set (score, "playerDeadSprite", sprite (EngineHost.Prefab ("DeadPlayer")));
 		set (score, "enemyExplosionSprite", effect ("Explosion", 0.5f, false));
 		set (score, "deathSound", new AudioClip { name = "deathSound" });
 		set (score, "normalFont", new Font { name = "normalFont" });
@@ -88,7 +88,7 @@ public static class Scenes
 			gameModus.modeChangeSpriteReversed = effect ("ModeChangeReversed", 1, false);
 			gameModus.modeChangeSpriteReversed.AddComponent<GrowRing> ();
 			gameModus.collectedSprite = effect ("Collected", 0.5f, false);
-			GameObject bullet = body (effect ("Bullet", 1, true), 0.1f);
+			GameObject bullet = trigger (effect ("Bullet", 1, true), 0.1f);
 			bullet.AddComponent<ShootBehavior> ().m3 = level == 3;
 			player.AddComponent<Shoot> ().shootBlueprint = bullet;
 			GameObject sound = new GameObject ("RevengeSound");
@@ -98,10 +98,9 @@ public static class Scenes
 		if (stealth)
 			player.AddComponent<StealthMode> ().enemyspawner = spawner.gameObject;
 
-		GameObject sprite = child (player, "Sprite");
-		sprite.tag = "Player";
-		sprite.AddComponent<SpriteRenderer> ();
-		set (score, "playerSprite", sprite);
+		GameObject playerSprite = sprite (child (player, "Sprite"));
+		playerSprite.tag = "Player";
+		set (score, "playerSprite", playerSprite);
 		for (int i = 0; i < 9; i++) {
 			GameObject look = child (player, "Player" + i);
 			look.AddComponent<SpriteRenderer> ().sprite = new Sprite { name = "player" + i };
@@ -128,7 +127,7 @@ public static class Scenes
 	static GameObject enemy (bool stealth)
 	{
 		GameObject enemy = EngineHost.Prefab ("Enemy");
-		GameObject dead = body (child (enemy, "Enemy"), 0.3f);
+		GameObject dead = trigger (sprite (child (enemy, "Enemy")), 0.3f);
 		dead.GetComponent<SpriteRenderer> ().sprite = new Sprite { name = "enemy" };
 		dead.AddComponent<Animator> ().enabled = false;
 		if (stealth)
@@ -140,23 +139,23 @@ public static class Scenes
 		return enemy;
 	}
 
-	/// <summary>
-	/// A sprite, with a trigger of this radius unless it is 0.
-	/// </summary>
-	static GameObject body (GameObject obj, float radius)
+	static GameObject sprite (GameObject obj)
 	{
 		obj.AddComponent<SpriteRenderer> ();
-		if (radius > 0) {
-			SphereCollider collider = obj.AddComponent<SphereCollider> ();
-			collider.radius = radius;
-			collider.isTrigger = true;
-		}
+		return obj;
+	}
+
+	static GameObject trigger (GameObject obj, float radius)
+	{
+		SphereCollider collider = obj.AddComponent<SphereCollider> ();
+		collider.radius = radius;
+		collider.isTrigger = true;
 		return obj;
 	}
 
 	static GameObject effect (string name, float timeToDie, bool inputInterface)
 	{
-		GameObject effect = body (EngineHost.Prefab (name), 0);
+		GameObject effect = sprite (EngineHost.Prefab (name));
 		RemoveAfterTime removal = effect.AddComponent<RemoveAfterTime> ();
 		removal.timeToDie = timeToDie;
 		removal.inputInterface = inputInterface;

@@ -132,6 +132,7 @@ public class EnemyM2 : MonoBehaviour
 		anim.enabled = false;
 		// Pushes the body off the play area until the spawner reuses it.
 		transform.Translate(Vector3.right * 100f);
+		GetComponent<EnemyRespawner>().onlyReset = false;
 		GetComponent<EnemyRespawner>().respawnable = true;
 	}
 

@@ -83,7 +83,7 @@ public class ModeTests
 		Assert.True (Play.Until (() => GameModus.chasing, 0.1f));
 		Play.Touch ();
 		Play.Touch ();
-		Assert.True (Play.Shows (" 2"));
+		Assert.True (Play.Label ("2"));
 		Assert.True (Play.Until (() => !GameModus.chasing, 4.1f));
 		Play.Touch ();
 		Assert.True (HighscoreM3.lost);

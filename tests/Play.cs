@@ -63,6 +63,14 @@ static class Play
 	}
 
 	/// <summary>
+	/// Whether the last frame drew a GUI element with exactly this text.
+	/// </summary>
+	public static bool Label (string text)
+	{
+		return EngineHost.guiCalls.Any (call => call.EndsWith (") " + text));
+	}
+
+	/// <summary>
 	/// Presses a GUI button by its text or texture name in the next frame.
 	/// </summary>
 	public static void Click (string name)
