@@ -8,9 +8,7 @@ public class ControlTests
 	[Fact]
 	public void TapMovesThePlayerToThePointerAndMarksTheTap ()
 	{
-		Play.Start (1);
-		Play.Find ("Background").GetComponent<EnemySpawner> ().enabled = false;
-		EngineHost.Frame ();
+		Play.Quiet (1);
 		Play.HoldAt (new Vector3 (2, 1, 0));
 		EngineHost.Frame ();
 		Assert.Equal (1, Play.Count ("TapMarker(Clone)"));

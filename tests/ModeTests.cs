@@ -45,7 +45,7 @@ public class ModeTests
 		EngineHost.Frame ();
 		Assert.True (Play.Find ("RevengeSound").GetComponent<AudioSource> ().isPlaying);
 
-		GameObject enemy = Play.Touch ();
+		GameObject enemy = Play.Catch ();
 		Assert.True (enemy.GetComponent<EnemyM2> ().getDied ());
 		Assert.False (HighscoreM2.lost);
 
@@ -56,7 +56,7 @@ public class ModeTests
 		Assert.True (Play.Until (() => Play.Count ("Collectable(Clone)") == 4, 0.5f));
 
 		PlayerPrefs.SetInt ("currentMission", 5);
-		Play.Touch ();
+		Play.Catch ();
 		Assert.True (HighscoreM2.lost);
 		Assert.Equal (1, PlayerPrefs.GetFloat ("missionProgress"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("totalEnemysKilled"));
@@ -81,11 +81,11 @@ public class ModeTests
 		Play.Start (3);
 		Play.CollectAll ();
 		Assert.True (Play.Until (() => GameModus.chasing, 0.1f));
-		Play.Touch ();
-		Play.Touch ();
+		Play.Catch ();
+		Play.Catch ();
 		Assert.True (Play.Label ("2"));
 		Assert.True (Play.Until (() => !GameModus.chasing, 4.1f));
-		Play.Touch ();
+		Play.Catch ();
 		Assert.True (HighscoreM3.lost);
 		EngineHost.Frame ();
 		Assert.Equal (2, PlayerPrefs.GetInt ("localHighscoreM3"));
@@ -114,7 +114,7 @@ public class ModeTests
 		Assert.True (Vector3.Distance (next.transform.position, Play.Player.transform.position) >= 6);
 		EngineHost.Release ();
 
-		Play.Touch ();
+		Play.Catch ();
 		Assert.True (HighscoreStealth.lost);
 		EngineHost.Frame ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("localHighscoreStealth"));

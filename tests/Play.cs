@@ -104,16 +104,27 @@ static class Play
 	}
 
 	/// <summary>
-	/// Puts the nearest live enemy on the player and runs a frame.
+	/// Drops an enemy of the scene's own prefab onto the player and runs a frame.
 	/// </summary>
-	public static GameObject Touch ()
+	public static GameObject Catch ()
 	{
-		GameObject enemy = EngineHost.Objects ().Where (o => o.name == "Enemy(Clone)" && o.transform.FindChild ("Enemy").GetComponent<Collider> ().isTrigger)
-			.OrderBy (o => Vector3.Distance (o.transform.position, Player.transform.position)).First ();
-		enemy.transform.position = Player.transform.position;
+		GameObject prefab = Find ("Background").GetComponent<EnemySpawner> ().enemyObject;
+		GameObject enemy = (GameObject)UnityEngine.Object.Instantiate (prefab, Player.transform.position, Quaternion.identity);
 		EngineHost.Frame ();
 		return enemy;
 	}
+
+	/// <summary>
+	/// Scene n as Start builds it, but with a spawner that never starts, so that no enemy comes
+	/// unless a test drops one.
+	/// </summary>
+	public static void Quiet (int level)
+	{
+		Start (level);
+		Find ("Background").GetComponent<EnemySpawner> ().enabled = false;
+	}
+
+	static StringWriter printed = new StringWriter ();
 
 	/// <summary>
 	/// What the game prints while the action runs.
@@ -121,13 +132,22 @@ static class Play
 	public static string Output (Action action)
 	{
 		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter ();
-		Console.SetOut (TextWriter.Synchronized (output));
+		printed = new StringWriter ();
+		Console.SetOut (TextWriter.Synchronized (printed));
 		try {
 			action ();
 		} finally {
 			Console.SetOut (console);
 		}
-		return output.ToString ();
+		return printed.ToString ();
+	}
+
+	/// <summary>
+	/// What the game has printed so far within Output, read while other threads may print.
+	/// </summary>
+	public static string Printed ()
+	{
+		lock (Console.Out)
+			return printed.ToString ();
 	}
 }
