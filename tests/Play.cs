@@ -1,5 +1,6 @@
 // Drives the game through the example host's scenes, as a player at the host's commands would.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,6 +15,7 @@ static class Play
 	/// </summary>
 	public static void Start (int level, int seed = 1)
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		PlayerPrefs.DeleteAll ();
 		UnityEngine.Random.InitState (seed);
 		Screen.width = 1280;

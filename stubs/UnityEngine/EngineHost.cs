@@ -121,7 +121,7 @@ namespace UnityEngine
 					Step (routine);
 			}
 			guiCalls.Clear ();
-			foreach (MonoBehaviour behaviour in behaviours.Where (b => b.enabled && !b.gameObject.destroyed))
+			foreach (MonoBehaviour behaviour in behaviours.Where (b => b.enabled))
 				Call (behaviour, "OnGUI");
 			pendingClick = null;
 			foreach (GameObject obj in destroyQueue.ToList ())
