@@ -79,7 +79,7 @@ public class ModeTests
 	public void RampageCountsKillsAsScoreAndSavesTheBest ()
 	{
 		Play.Start (3);
-		Play.CollectAll ();
+		Assert.DoesNotContain ("Exception", Play.Output (Play.CollectAll));
 		Assert.True (Play.Until (() => GameModus.chasing, 0.1f));
 		Play.Catch ();
 		Play.Catch ();
