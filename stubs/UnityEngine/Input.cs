@@ -37,7 +37,7 @@ namespace UnityEngine
 
 	public enum TouchPhase
 	{
-		Began, Moved, Stationary, Ended, Canceled
+		Began
 	}
 
 	// Declared by Move; nothing casts a ray.

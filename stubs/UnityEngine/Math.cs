@@ -214,6 +214,6 @@ namespace UnityEngine
 
 	public enum TextAnchor
 	{
-		UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+		UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, LowerRight
 	}
 }
