@@ -90,6 +90,8 @@ public class ModeTests
 		EngineHost.Frame ();
 		Assert.Equal (2, PlayerPrefs.GetInt ("localHighscoreM3"));
 		Assert.True (Play.Shows ("New Highscore!\\n\\nYour Score: 2"));
+		Play.Click ("menuIcon");
+		Assert.Equal (0, Application.loadedLevel);
 	}
 
 	[Fact]
