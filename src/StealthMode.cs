@@ -27,7 +27,7 @@ public class StealthMode : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter(Collider other){
-		if(other.name == "Collectable(Clone)"){
+		if(!HighscoreStealth.lost && other.name == "Collectable(Clone)"){
 			HighscoreStealth.score++;
 			Destroy(other.gameObject);
 			spawnTheCollectable();

@@ -124,6 +124,24 @@ public class ModeTests
 	}
 
 	[Fact]
+	public void StealthItemTouchedInTheFrameOfTheLossIsNotCounted ()
+	{
+		Play.Start (0);
+		EngineHost.Frame ();
+		EngineHost.LoadLevel (4);
+		Play.Seconds (0.1f);
+		GameObject enemy = Play.Find ("Enemy(Clone)");
+		Assert.True (Play.Until (() => Play.Find ("Collectable(Clone)") != null, 1.1f));
+		HighscoreStealth.score = 2;
+		enemy.transform.position = Play.Player.transform.position;
+		Play.Find ("Collectable(Clone)").transform.position = Play.Player.transform.position;
+		string output = Play.Output (() => Play.Seconds (0.1f));
+		Assert.True (Play.Shows ("New Highscore!\\n\\nYour Score: 2"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("localHighscoreStealth"));
+		Assert.Contains ("Social: score 2 reported to YOUR_LEADERBOARD_ID_STEALTH", output);
+	}
+
+	[Fact]
 	public void StealthEnemiesTurnOnlyToAShownPlayer ()
 	{
 		Play.Start (4);

@@ -22,6 +22,7 @@ static class Play
 		Screen.height = 720;
 		EngineHost.Release ();
 		GameModus.chasing = false;
+		HighscoreM3.lost = HighscoreStealth.lost = false;
 		Move.swipeControl = false;
 		PlayerCustomization.playerActive = 0;
 		PlayerCustomization.shootActivated = false;

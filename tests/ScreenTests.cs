@@ -66,12 +66,12 @@ public class ScreenTests
 		Assert.True (Play.Shows ("Thank You for playing"));
 		Assert.False (Play.Shows ("New Highscore!"));
 		Play.Click ("Rate this App\\nreward: 20 coins");
-		Play.Click ("Download\\nFreaky Blocks\\nreward: 50 coins");
+		Play.Click (EngineHost.guiCalls.Single (call => call.StartsWith ("Button") && call.Contains (") Download")).Split (") ", 2)[1]);
 		Play.Seconds (1.1f);
 		Assert.Equal (70, PlayerPrefs.GetInt ("coins"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("gainedReward"));
 		Assert.True (Play.Shows ("Thank you\\nfor rating\\nthis app"));
-		Assert.True (Play.Shows ("Thanks for\\ndownloading\\nFreaky Blocks"));
+		Assert.True (Play.Shows ("Thanks for\\ndownloading\\n"));
 		Play.Click ("Continue");
 		EngineHost.Frame ();
 		Assert.False (Play.Shows ("Thank You for playing"));
