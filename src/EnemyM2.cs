@@ -93,9 +93,8 @@ public class EnemyM2 : MonoBehaviour
 			// 57.29578 converts radians to degrees, e.g. dir (0,1) gives 90, facing up.
 			float num = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
 			Quaternion b = Quaternion.AngleAxis(num, Vector3.forward);
-			// The blend factor grows with total game time and clamps at 1, so after about 20
-			// seconds the turn is immediate.
-			transform.rotation = Quaternion.Slerp(transform.rotation, b, Time.time * rotationSpeed);
+			// Each frame turns a fixed share of the way, so the turn stays gradual.
+			transform.rotation = Quaternion.Slerp(transform.rotation, b, rotationSpeed);
 			if (!Highscore.lost && !HighscoreM2.lost && !HighscoreM3.lost)
 			{
 				// Movement is always along local right, so rotation alone decides the heading.

@@ -46,7 +46,7 @@ public class EnemyStealthMode : MonoBehaviour
 				dir = player.transform.position - transform.position;
 				float num = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
 				Quaternion b = Quaternion.AngleAxis(num, Vector3.forward);
-				transform.rotation = Quaternion.Slerp(transform.rotation, b, Time.time * rotationSpeed);
+				transform.rotation = Quaternion.Slerp(transform.rotation, b, rotationSpeed);
 			}
 			// Moves forward even when not chasing, keeping the last heading.
 			transform.Translate(Vector3.right * speed * Time.deltaTime);

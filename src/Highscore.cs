@@ -62,7 +62,7 @@ public class Highscore : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter(Collider other){
-		if(other.name == "Enemy"){
+		if(other.name == "Enemy" && !lost){
 			GetComponent<AudioSource>().clip = deathSound;
 			GetComponent<AudioSource>().Play();
 			lost = true;

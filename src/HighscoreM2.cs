@@ -72,7 +72,7 @@ public class HighscoreM2 : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		// The two checks are separate ifs. While chasing but waiting, touching an enemy does
 		// nothing.
-		if(other.name == "Enemy" && !GameModus.chasing){
+		if(other.name == "Enemy" && !GameModus.chasing && !lost){
 			GetComponent<AudioSource>().clip = deathSound;
 			GetComponent<AudioSource>().Play();
 			lost = true;

@@ -70,7 +70,7 @@ public class HighscoreM3 : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		// Player deaht
-		if(other.name == "Enemy" && !GameModus.chasing){
+		if(other.name == "Enemy" && !GameModus.chasing && !lost){
 			GetComponent<AudioSource>().clip = deathSound;
 			GetComponent<AudioSource>().Play();
 

@@ -71,7 +71,7 @@ public class HighscoreStealth : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		// Player deaht
-		if(other.name == "Enemy" && !GameModus.chasing){
+		if(other.name == "Enemy" && !GameModus.chasing && !lost){
 			GetComponent<AudioSource>().clip = deathSound;
 			GetComponent<AudioSource>().Play();
 

@@ -36,6 +36,7 @@ public class Missions : MonoBehaviour {
         currentMission = PlayerPrefs.GetInt("currentMission");
         missionProgress = PlayerPrefs.GetFloat("missionProgress");
         coins = PlayerPrefs.GetInt("coins");
+        handleMissions();
 
         // One extra text slot holds the closing message at index missionAmount, shown once every
         // mission is done.
@@ -44,10 +45,8 @@ public class Missions : MonoBehaviour {
         rewardForMission = new int[missionAmount];
         targetScene = new int[missionAmount];
 
-        // The arrays must be filled here before handleMissions or OnGUI index into them.
+        // The arrays must be filled here before OnGUI indexes into them.
         createMissions();
-
-        handleMissions();
 
         // Integer division. For example, at 1080x1920 this is 30 + 54 = 84 px.
         exitButtonSize = Screen.width / 35 + Screen.height / 35;

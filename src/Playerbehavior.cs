@@ -52,7 +52,7 @@ public class Playerbehavior : MonoBehaviour
 	void OnTriggerEnter(Collider other)
 	    {
         // Compares the exact object name, not the tag.
-        if (other.name == "Enemy")
+        if (other.name == "Enemy" && !lost)
         {
             // Set first so Update stops advancing the timer.
             lost = true;
@@ -61,8 +61,7 @@ public class Playerbehavior : MonoBehaviour
 
             Debug.Log(timer);
             // The score is in tenths of a second, truncated. For example, 12.37 s gives 123.
-            timer *= 10;
-            highscoreAmount = (long)timer;
+            highscoreAmount = (long)(timer * 10);
             Debug.Log(highscoreAmount);
             Social.ReportScore(highscoreAmount, "LEADERBOARD_ID", delegate (bool sucess) { return; });
          }

@@ -13,6 +13,7 @@ public class ModeTests
 			Play.Click ("Normal");
 			Assert.True (Play.Until (() => Highscore.lost, 30));
 			EngineHost.Frame ();
+			Play.Catch ();
 		});
 		Assert.True (Play.Shows ("New Highscore!"));
 		float best = PlayerPrefs.GetFloat ("highscoreNormal");
@@ -58,6 +59,7 @@ public class ModeTests
 		PlayerPrefs.SetInt ("currentMission", 5);
 		Play.Catch ();
 		Assert.True (HighscoreM2.lost);
+		Play.Catch ();
 		Assert.Equal (1, PlayerPrefs.GetFloat ("missionProgress"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("totalEnemysKilled"));
 		Assert.True (PlayerPrefs.GetFloat ("localHighscoreM2") > 0);
@@ -66,11 +68,16 @@ public class ModeTests
 	[Fact]
 	public void EnemiesFleeFromTheChasingPlayer ()
 	{
-		Play.Start (2);
+		Play.Start (0);
+		Play.Seconds (20);
+		EngineHost.LoadLevel (2);
 		Play.CollectAll ();
 		Assert.True (Play.Until (() => GameModus.chasing, 0.1f));
 		GameObject enemy = Play.Find ("Enemy(Clone)");
 		enemy.transform.position = Play.Player.transform.position + new Vector3 (2, 0, 0);
+		enemy.transform.rotation = Quaternion.AngleAxis (90, Vector3.forward);
+		EngineHost.Frame ();
+		Assert.True ((enemy.transform.rotation * Vector3.right).y > 0.7f);
 		Play.Seconds (1);
 		Assert.True (Vector3.Distance (enemy.transform.position, Play.Player.transform.position) > 2.5f);
 	}
@@ -87,8 +94,9 @@ public class ModeTests
 		Assert.True (Play.Until (() => !GameModus.chasing, 4.1f));
 		Play.Catch ();
 		Assert.True (HighscoreM3.lost);
-		EngineHost.Frame ();
+		Play.Catch ();
 		Assert.Equal (2, PlayerPrefs.GetInt ("localHighscoreM3"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("totalEnemysKilled"));
 		Assert.True (Play.Shows ("New Highscore!\\n\\nYour Score: 2"));
 		Play.Click ("menuIcon");
 		Assert.Equal (0, Application.loadedLevel);
@@ -118,8 +126,9 @@ public class ModeTests
 
 		Play.Catch ();
 		Assert.True (HighscoreStealth.lost);
-		EngineHost.Frame ();
+		Play.Catch ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("localHighscoreStealth"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("totalItemsCollected"));
 		Assert.True (Play.Shows ("New Highscore!\\n\\nYour Score: 1"));
 	}
 
@@ -144,7 +153,9 @@ public class ModeTests
 	[Fact]
 	public void StealthEnemiesTurnOnlyToAShownPlayer ()
 	{
-		Play.Start (4);
+		Play.Start (0);
+		Play.Seconds (20);
+		EngineHost.LoadLevel (4);
 		Play.Seconds (0.1f);
 		GameObject enemy = Play.Find ("Enemy(Clone)");
 		Quaternion up = Quaternion.AngleAxis (90, Vector3.forward);
@@ -153,6 +164,8 @@ public class ModeTests
 		Play.Seconds (0.5f);
 		Assert.Equal (up, enemy.transform.rotation);
 		EngineHost.Hold (640, 360);
+		Assert.True (Play.Until (() => !up.Equals (enemy.transform.rotation), 2));
+		Assert.True ((enemy.transform.rotation * Vector3.right).y > 0.7f);
 		Play.Seconds (2);
 		Assert.NotEqual (up, enemy.transform.rotation);
 	}
@@ -181,8 +194,13 @@ public class ModeTests
 		string output = Play.Output (EngineHost.Frame);
 		Assert.Contains ("Social: score 15 reported to LEADERBOARD_ID", output);
 		Assert.False (round.playerSprite.GetComponent<Renderer> ().enabled);
-		Play.Seconds (1);
-		Assert.True (Play.Shows ("15.20"));
+		enemy.transform.position = new Vector3 (9, 0, 0);
+		EngineHost.Frame ();
+		enemy.transform.position = Vector3.zero;
+		output = Play.Output (() => Play.Seconds (1));
+		Assert.DoesNotContain ("reported", output);
+		Assert.Equal (1, Play.Count ("Dead(Clone)"));
+		Assert.True (Play.Label ("1.52"));
 		EngineHost.sceneBuilder = Scenes.Build;
 		Play.Click ("againIcon");
 		Assert.Equal (1, Application.loadedLevel);
